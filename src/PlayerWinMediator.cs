@@ -6,6 +6,7 @@ using strange.extensions.dispatcher.eventdispatcher.api;
 using GameEvents = GamesEvent.GameEvents;
 using GameScenes = GamesEvent.GameScenes;
 using GameStates = GamesEvent.GameStates;
+using BigwinStates = GamesEvent.BigwinStates;
 using ButtonEvents = ButtonEvent.ButtonEvents;
 
 /// <summary>

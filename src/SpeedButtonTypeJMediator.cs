@@ -29,7 +29,7 @@ public class SpeedButtonTypeJMediator : SpeedButtonMediator
     protected override void onClick()
     {
         // The speed can change at any time in free games, but in the base game only when idle.
-        if (state.currentScene == GameScenes.FREE_GAME || (state.currentScene == GameScenes.BASE_GAME && state.currentState == States.IDLE))
+        if (state.currentScene == GameScenes.FREE_GAME || (state.currentScene == GameScenes.BASE_GAME && state.currentState == GameStates.IDLE))
         {
             // Rounds timeScale to a byte and cycles 1, 2, 3, then back to 1; a timeScale of 0 also
             // moves to 1.

@@ -1,0 +1,6 @@
+/// <summary>
+/// Recovery data of the base game.
+/// </summary>
+public class BaseGameRecovery : IBaseGameRecovery
+{
+}

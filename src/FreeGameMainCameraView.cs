@@ -1,0 +1,5 @@
+/// <summary>
+/// The free game's main camera and its sound sources.
+/// </summary>
+public class FreeGameMainCameraView : GameMainCameraView {
+}

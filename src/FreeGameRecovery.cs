@@ -1,0 +1,6 @@
+/// <summary>
+/// Recovery data of the free game.
+/// </summary>
+public class FreeGameRecovery : IFreeGameRecovery
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The game's function switches.
+/// </summary>
+public class FunctionSetting : IFunctionSetting
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The gamble's history.
+/// </summary>
+public class GambleGameHistory : IGambleGameHistory
+{
+}

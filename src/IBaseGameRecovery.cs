@@ -1,0 +1,6 @@
+/// <summary>
+/// Recovery data of the base game. Injected; nothing of it is read yet.
+/// </summary>
+public interface IBaseGameRecovery
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The platform the game runs on.
+/// </summary>
+public class PlatFormService : IPlatFormService
+{
+}
