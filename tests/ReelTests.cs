@@ -176,7 +176,7 @@ public class ReelTests
         Scene.Dispatcher.Dispatch(GameEvents.SPIN);
         Assert.Equal("rolling", Start.Part<Animator>("Reel_3/Sym_32").playing);
         Scene.Play(0.3f);
-        Scene.SpinReply(new uint[] { 5, 0, 5, 5, 0 });
+        Scene.SpinReply(new uint[] { 5, 0, 5, 4, 0 });
         Scene.Play(2f);
         Assert.Empty(allStopped);
         Scene.Play(2f);
