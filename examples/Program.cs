@@ -18,7 +18,7 @@ public static class Program
         Scene.Wake(game);
         Scene.LoginReply("en");
         Scene.Get<IGameData>().needUpdate = mode == "store";
-        foreach (GameEvents evt in new[] { GameEvents.SPIN, GameEvents.NOT_WIN, GameEvents.SHOW_WIN_DONE, GameEvents.START_PLAY_FREE_GAME, GameEvents.RETURN_TO_BASE_GAME })
+        foreach (GameEvents evt in new[] { GameEvents.SPIN, GameEvents.NOT_WIN, GameEvents.SHOW_ALL_WIN_LINES, GameEvents.SHOW_WIN_LINE_OVER, GameEvents.SHOW_WIN_DONE, GameEvents.START_PLAY_FREE_GAME, GameEvents.RETURN_TO_BASE_GAME })
         {
             Scene.Dispatcher.AddListener(evt, () => Console.WriteLine("event: " + evt));
         }
