@@ -6,5 +6,5 @@ using System.Collections.Generic;
 /// </summary>
 public interface ILinesPositionData
 {
-    Dictionary<string, int[]> allPositions { get; set; }
+    Dictionary<string, int[]> allPositions { get; }
 }

@@ -34,5 +34,5 @@ public class LinesPositionData : ILinesPositionData
         }
     }
 
-    public Dictionary<string, int[]> allPositions { get; set; }
+    public Dictionary<string, int[]> allPositions { get; }
 }

@@ -20,7 +20,7 @@ namespace strange.extensions.dispatcher.eventdispatcher.impl
 
         public void Dispatch(object eventType, object data)
         {
-            IEvent evt = new TmEvent { type = eventType, target = this, data = data };
+            IEvent evt = new TmEvent { type = eventType, data = data };
             if (triggerCommands != null)
             {
                 triggerCommands(evt);

@@ -4,7 +4,6 @@ namespace strange.extensions.dispatcher.eventdispatcher.api
     public interface IEvent
     {
         object type { get; set; }
-        object target { get; set; }
         object data { get; set; }
     }
 }

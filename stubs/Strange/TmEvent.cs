@@ -6,7 +6,6 @@ namespace strange.extensions.dispatcher.eventdispatcher.impl
     public class TmEvent : IEvent
     {
         public object type { get; set; }
-        public object target { get; set; }
         public object data { get; set; }
     }
 }

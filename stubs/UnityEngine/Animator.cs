@@ -21,11 +21,6 @@ namespace UnityEngine
             parameters[name] = value;
         }
 
-        public int GetInteger(string name)
-        {
-            return parameters.ContainsKey(name) ? (int)parameters[name] : 0;
-        }
-
         public void SetInteger(string name, int value)
         {
             parameters[name] = value;
