@@ -12,7 +12,6 @@ namespace UnityEngine
         public static string dataPath
         {
             get { return assets ?? (assets = FindAssets()); }
-            set { assets = value; }
         }
 
         /// <summary>The URL that OpenURL was last given.</summary>

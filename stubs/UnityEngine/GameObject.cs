@@ -29,11 +29,6 @@ namespace UnityEngine
             get { return (Transform)components[0]; }
         }
 
-        public GameObject gameObject
-        {
-            get { return this; }
-        }
-
         public T AddComponent<T>() where T : Component
         {
             return (T)AddComponent(typeof(T));
