@@ -14,7 +14,8 @@ public static class Scene
 {
     /// <summary>Frames of one rolling or flicker cycle.</summary>
     private const int CycleFrames = 6;
-    private static readonly HashSet<SymbolView> stoppedSymbols = new HashSet<SymbolView>();
+    /// <summary>The state a symbol's animator rests in once its stop clip is over, until it is told to roll.</summary>
+    private const string AtRest = "idle";
     private static readonly string[] shownAtStart = { "FreeBoard", "Start", "FreeTimes", "PlayerWin", "text", "SpeedButton" };
     private static GameBootstrap boot;
     private static int frame;
@@ -22,7 +23,6 @@ public static class Scene
     public static GameBootstrap Wake(string game)
     {
         Engine.Reset();
-        stoppedSymbols.Clear();
         boot = Engine.Load<GameBootstrap>(new GameObject("GameBootstrap"), b => b.game = game);
         return boot;
     }
@@ -106,16 +106,16 @@ public static class Scene
             Animator animator = symbol.GetComponent<Animator>();
             if (!animator.GetBool("wantStop"))
             {
-                stoppedSymbols.Remove(symbol);
                 if (animator.playing != null)
                 {
                     symbol.changeIcon();
                 }
             }
-            else if (stoppedSymbols.Add(symbol))
+            else if (animator.playing != AtRest)
             {
                 symbol.changeIcon();
                 symbol.stopDone();
+                animator.Play(AtRest, -1, 0f);
             }
         }
         foreach (LineView line in All<LineView>().Where(l => l.GetComponent<Animation>().playing != null))

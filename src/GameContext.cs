@@ -64,6 +64,7 @@ public class GameContext : MVCSContext
         commandBinder.Bind<SambaOnlineLoadBundleCommand>(ContextEvent.START);
         commandBinder.Bind<ChickenStopReelCommand>(GameEvents.GET_RNG);
         commandBinder.Bind<SambaShowWinOverCommand>(GameEvents.ON_ALL_REEL_IS_STOPED);
+        commandBinder.Pooled<SambaShowWinOverCommand>();
         commandBinder.Bind<ChickenShowWebWinLineCommand>(GameEvents.ON_ALL_REEL_IS_STOPED);
         commandBinder.Bind<SambaAutoPlayCommand>(GameEvents.START_AUTO_PLAY);
         commandBinder.Bind<SambaFreeAddSymbolCommand>(ReelEvents.REEL_ADD_SYMBOL);

@@ -13,9 +13,14 @@ public class ShowWinOverCommand : EventCommand
 	public GameObject contextView { get; set; }
 
 	/// <summary>
-	/// Whether the command waits for the win show to be over.
+	/// Whether the command waits for the win show to be over. Each wait starts and ends with neither
+	/// part over, as a pooled command waits again in later rounds.
 	/// </summary>
-	protected bool isLoop;
+	protected bool isLoop {
+		get { return waiting; }
+		set { waiting = value; creditOver = lineOver = false; }
+	}
+	private bool waiting;
 	private bool creditOver;
 	private bool lineOver;
 

@@ -301,4 +301,26 @@ public class ReelTests
         Assert.Empty(sent);
         Assert.Equal(4.3f, Start.Part<Camera>("MainCamera").orthographicSize);
     }
+
+    /// <summary>Six later rounds, each a frame later than the one before, against the clips' cycle.</summary>
+    [Fact]
+    public void Reels_stop_on_a_reply_that_comes_right_after_a_later_rounds_spin()
+    {
+        Start.Game();
+        Scene.Reels();
+        var allStopped = Start.Record(GameEvents.ON_ALL_REEL_IS_STOPED);
+        Scene.Dispatcher.Dispatch(GameEvents.SPIN);
+        Scene.Play(0.3f);
+        Scene.SpinReply(new uint[5]);
+        Scene.Play(4f);
+
+        for (int round = 2; round <= 7; round++)
+        {
+            Scene.Dispatcher.Dispatch(GameEvents.SPIN);
+            Scene.SpinReply(new uint[5]);
+            Scene.Play(4f);
+            Assert.Equal(round, allStopped.Count);
+            Scene.Play(Engine.FrameTime);
+        }
+    }
 }

@@ -158,10 +158,37 @@ public class WinTests
 
         Stopped();
         Scene.Dispatcher.Dispatch(GameEvents.START_LISTENER_SHOW_WIN_DONE);
+        Scene.Dispatcher.Dispatch(GameEvents.SHOW_WIN_LINE_OVER);
         Scene.Dispatcher.Dispatch(GameEvents.CANCEL_SHOW_WIN);
         Scene.Dispatcher.Dispatch(GameEvents.SHOW_WIN_CREDIT_OVER);
         Scene.Dispatcher.Dispatch(GameEvents.SHOW_WIN_LINE_OVER);
         Assert.Single(done);
+
+        Stopped();
+        Scene.Dispatcher.Dispatch(GameEvents.START_LISTENER_SHOW_WIN_DONE);
+        Scene.Dispatcher.Dispatch(GameEvents.SHOW_WIN_CREDIT_OVER);
+        Assert.Single(done);
+        Scene.Dispatcher.Dispatch(GameEvents.SHOW_WIN_LINE_OVER);
+        Assert.Equal(2, done.Count);
         Assert.Empty(GameObject.Find("GameBootstrap").GetComponent<GameBootstrap>().context.commandBinder.retainedCommands);
+    }
+
+    [Fact]
+    public void Auto_play_after_a_round_with_no_win_shows_the_next_win_once_and_sends_one_next_spin()
+    {
+        Start.Game();
+        Scene.BaseScene();
+        var done = Start.Record(GameEvents.SHOW_WIN_DONE);
+        var spins = Start.Record(GameEvents.SPIN);
+        Engine.Click(GameObject.Find("AutoButton"));
+        Scene.Play(0.3f);
+        Scene.SpinReply(new uint[5]);
+        Scene.Play(4f);
+        Assert.Equal(2, spins.Count);
+
+        Scene.SpinReply(new uint[5], Scene.Line(0, 0, 3, 10, new[] { 0, 1 }, new[] { 1, 1 }, new[] { 2, 1 }));
+        Scene.Play(6f);
+        Assert.Single(done);
+        Assert.Equal(3, spins.Count);
     }
 }
