@@ -129,6 +129,9 @@ public class LineMediator : CommonMediator
 			} else {
 				this.numR.enabled = false;
 			}
+		} else {
+			this.sr.enabled = false;
+			this.numR.enabled = false;
 		}
 	}
 

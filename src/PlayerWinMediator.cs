@@ -220,6 +220,7 @@ public class PlayerWinMediator : CommonMediator {
             nowAmount = rng.sumFreeWinAmount;
         } else if(state.currentScene == GameScenes.GAMBLE) {
             win.text = string.Format("{0:#,0}", rng.sumWinAmount);
+            titleTex = objs.gambleBundle.LoadAsset<Texture2D>("gamble_win");
         }
         // Pivot in the centre of the texture.
         titleSr.sprite = 

@@ -88,7 +88,7 @@ public class SambaSymbolMediator : SymbolMediator
         {
             if (stopI < 0)
             {
-                stopI = stripNum.Length - 11 + rng.alreadyPlayFreeTimes + stopI;
+                stopI = stripNum.Length - 10 + rng.alreadyPlayFreeTimes + stopI;
             }
             else if (stopI >= stripNum.Length - 10 + rng.alreadyPlayFreeTimes)
             {

@@ -225,5 +225,10 @@ public class FreeGameTests
         Assert.Equal(names[Scene.Strip(2)[0]], Scene.Shown("Sym_12"));
         Assert.Equal(names[Scene.Strip(2)[11]], Scene.Shown("Sym_10"));
         Assert.Equal(names[Scene.Strip(1)[15]], Scene.Shown("Sym_04"));
+
+        Scene.Dispatcher.Dispatch(GameEvents.SPIN);
+        Scene.SpinReply(new uint[] { 0, 0, 0, 0, 0 });
+        Scene.Play(3f);
+        Assert.Equal(names[Scene.Strip(2)[12]], Scene.Shown("Sym_10"));
     }
 }

@@ -72,6 +72,11 @@ public class LineTests
         Assert.True(Start.Part<MeshRenderer>("Line_2/num").enabled);
         Assert.Equal("3", Start.Text("Line_2/num"));
 
+        Scene.Get<IGameData>().lineIndex = 1;
+        Scene.Dispatcher.Dispatch(GameEvents.CHANGE_LINE);
+        Assert.True(Lit("Line_1") && Start.Part<MeshRenderer>("Line_1/num").enabled);
+        Assert.False(Lit("Line_2") || Start.Part<MeshRenderer>("Line_2/num").enabled);
+
         Scene.Dispatcher.Dispatch(GameEvents.SPIN);
         Assert.False(Lit("Line_0") || Lit("Line_2"));
 

@@ -116,6 +116,26 @@ public class MessageTests
     }
 
     [Fact]
+    public void Player_win_in_the_gamble_scene_shows_the_win_total_under_the_gamble_title()
+    {
+        Start.Game();
+        string bundle = System.IO.Directory.CreateTempSubdirectory().FullName;
+        System.IO.File.WriteAllBytes(System.IO.Path.Combine(bundle, "gamble_win.png"), new byte[0]);
+        using (WWW www = WWW.LoadFromCacheOrDownload("file://" + bundle, 1))
+        {
+            Scene.Get<IGameObj>().gambleBundle = www.assetBundle;
+        }
+        Scene.Get<IGameState>().currentScene = GameScenes.GAMBLE;
+        Scene.Get<IMathRNG>().sumWinAmount = 1234;
+
+        Scene.PlayerWin();
+
+        Assert.Equal("1,234", Start.Text("PlayerWin/txt"));
+        Assert.Equal("gamble_win", Start.SpriteName("PlayerWin"));
+        System.IO.Directory.Delete(bundle, true);
+    }
+
+    [Fact]
     public void Player_win_jumps_to_the_end_on_cancel_and_stops_on_lock()
     {
         AudioSource audio = PlayerWin();
