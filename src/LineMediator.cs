@@ -130,6 +130,7 @@ public class LineMediator : CommonMediator
 				this.numR.enabled = false;
 			}
 		} else {
+			// Lines above the selected count are hidden, so lowering the count clears them.
 			this.sr.enabled = false;
 			this.numR.enabled = false;
 		}
