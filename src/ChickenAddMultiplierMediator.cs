@@ -62,7 +62,7 @@ public class ChickenAddMultiplierMediator : CommonMediator {
         multiplierTxt.text =
             string.Format(
                 "{0:#,0}", 
-                rng.freeGameMultipliers[(int)rng.freeGameMultiplierSelect]);
+                rng.freeGameMultipliers[rng.freeGameMultiplierSelect]);
         // Rewind first so a replay starts from the first frame even if the clip is still playing.
         animation["FreeAddMultplier"].time = 0;
         animation.Play("FreeAddMultplier");

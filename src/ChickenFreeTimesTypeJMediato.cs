@@ -41,14 +41,14 @@ public class ChickenFreeTimesTypeJMediato : FreeTimesTypeJMediator {
            && recoveryState.currentScene == (int)GameScenes.FREE_GAME) {
             timesText.text = rng.alreadyPlayFreeTimes.ToString();
             // freeSpinTimeSelect must be a valid index into freeSpinTimes.
-            maxTimesText.text = rng.freeSpinTimes[(int)rng.freeSpinTimeSelect].ToString();
+            maxTimesText.text = rng.freeSpinTimes[rng.freeSpinTimeSelect].ToString();
             objs.recoveryFreeTimesMsg = true;
         } else if(state.currentState == GameStates.FREE_GAME) {
             // A new free game counts from zero; the free game starts through the delayed coroutine
             // after the labels are set.
             rng.alreadyPlayFreeTimes = 0;
             timesText.text = rng.alreadyPlayFreeTimes.ToString();
-            maxTimesText.text = rng.freeSpinTimes[(int)rng.freeSpinTimeSelect].ToString();
+            maxTimesText.text = rng.freeSpinTimes[rng.freeSpinTimeSelect].ToString();
             view.StartCoroutine(delayStartFreeGameMathod());
         } else if(state.currentState == GameStates.HISTORY) {
             // History mode shows the recorded counts and starts nothing.

@@ -37,13 +37,12 @@ public class ChickenLineGameLineBoxMediator : LineGameLineBoxMediator
         //獲得動畫
         animation = view.gameObject.GetComponent<Animation>();
         sr = view.gameObject.GetComponent<SpriteRenderer>();
-        SpriteRenderer _sr = sr as SpriteRenderer;
         // The colour is set once here from the box's own line number. The flicker handlers reapply
         // it with the same value, because they only act when LineNo equals lineIndex.
-        Color _color = (Color)lData.getLineColorByLineNum(lineIndex);
+        Color _color = lData.getLineColorByLineNum(lineIndex);
         num.color = _color;
         amount.color = _color;
-        _sr.color = _color;
+        sr.color = _color;
         Listen(true);
     }
     //line remove
@@ -106,8 +105,7 @@ public class ChickenLineGameLineBoxMediator : LineGameLineBoxMediator
                 displayLine();
                 flickTimeLimit = 1;
                 flickTimes = 0;
-                SpriteRenderer _sr = sr as SpriteRenderer;
-                _sr.color = (Color)lData.getLineColorByLineNum(strWinLineDetail.LineNo);
+                sr.color = lData.getLineColorByLineNum(strWinLineDetail.LineNo);
                 isFirstSymbol = true;
                 if (strWinLineDetail.winLineAmount > 0)
                 {
@@ -134,8 +132,7 @@ public class ChickenLineGameLineBoxMediator : LineGameLineBoxMediator
                 // Same sequence as goToFlickOneTime, with a limit of three flashes.
                 flickTimeLimit = 3;
                 flickTimes = 0;
-                SpriteRenderer _sr = sr as SpriteRenderer;
-                _sr.color = (Color)lData.getLineColorByLineNum(strWinLineDetail.LineNo);
+                sr.color = lData.getLineColorByLineNum(strWinLineDetail.LineNo);
                 isFirstSymbol = true;
                 if (strWinLineDetail.winLineAmount > 0)
                 {
@@ -157,8 +154,7 @@ public class ChickenLineGameLineBoxMediator : LineGameLineBoxMediator
             {
                 // There is no displayLine call here, so flickTimeLimit and isFirstSymbol keep
                 // their earlier values, and a zero amount leaves the previous text.
-                SpriteRenderer _sr = sr as SpriteRenderer;
-                _sr.color = (Color)lData.getLineColorByLineNum(strWinLineDetail.LineNo);
+                sr.color = lData.getLineColorByLineNum(strWinLineDetail.LineNo);
                 if (strWinLineDetail.winLineAmount > 0)
                 {
                     amount.text = string.Format("{0:#,0}", strWinLineDetail.winLineAmount);

@@ -34,15 +34,14 @@ public class ChickenShowWebWinLineCommand : ShowWebWinLineCommand
 					uint[] use;
 					if(state.currentScene==GamesEvent.GameScenes.BASE_GAME)
 					{
-						use =strips.getBaseGameStripByReelNum((byte)winData.Position[i][0]);
+						use =strips.getBaseGameStripByReelNum(winData.Position[i][0]);
 					}else{
-						use = strips.getFreeGameStripByReelNum((byte)winData.Position[i][0]);
+						use = strips.getFreeGameStripByReelNum(winData.Position[i][0]);
 					}
 
 					// The cell shown is the strip value at (reel stop + row), wrapped by the strip
-					// length. For example, stop 30, row 2 and length 31 give index 1. The long
-					// cast keeps the sum from wrapping as uint.
-					nowColumnSymbolID =use[((long)rng.baseGameRNG[winData.Position[i][0]]+winData.Position[i][1])%use.Length];
+					// length. For example, stop 30, row 2 and length 31 give index 1.
+					nowColumnSymbolID =use[(rng.baseGameRNG[winData.Position[i][0]]+winData.Position[i][1])%use.Length];
 
 					// Strip values 0 and 1 both mark the cell in allWildPosition and set
 					// topSymbolID to 0.
@@ -118,7 +117,7 @@ public class ChickenShowWebWinLineCommand : ShowWebWinLineCommand
 				// value set above.
 				if(winData.SymbolID<2&&winData.SymbolID>rng.topSymbolID)
 				{
-					rng.topSymbolID =(int)winData.SymbolID;
+					rng.topSymbolID =winData.SymbolID;
 				}
 			}
 			//find first win line

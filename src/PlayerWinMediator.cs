@@ -18,9 +18,9 @@ public class PlayerWinMediator : CommonMediator {
     [Inject]
     public PlayerWinView view { get; set; }
     [Inject]
-    public global::IMathRNG rng { get; set; }
+    public IMathRNG rng { get; set; }
     [Inject]
-    public global::IRollWinTime rollTime { get; set; }
+    public IRollWinTime rollTime { get; set; }
     [Inject]
     public IBaseGameHistory baseHistory { get; set; }
     [Inject]

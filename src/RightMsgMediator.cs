@@ -87,14 +87,14 @@ public class RightMsgMediator : CommonMediator {
     private string getSpinMsgByLanguage() {
         if(game.language.Equals("tw")) {
             return "玩" + 
-                game.lineList[(int)game.lineIndex] + 
+                game.lineList[game.lineIndex] + 
                 "分 X " + 
-                game.betList[(int)game.betIndex];
+                game.betList[game.betIndex];
         }
         return "Play " + 
-            game.lineList[(int)game.lineIndex] + 
+            game.lineList[game.lineIndex] + 
             " points X " + 
-            game.betList[(int)game.betIndex];
+            game.betList[game.betIndex];
     }
 
     private string getGameEndByLanguage() {

@@ -108,7 +108,7 @@ public class SambaLineBoxMediator : LineBoxMediator
             }
             if (have)
             {
-                sr.color = (Color)lData.getLineColorByLineNum(strWinLineDetail.SymbolID);
+                sr.color = lData.getLineColorByLineNum(strWinLineDetail.SymbolID);
                 // Only the box of the line's first winning symbol shows the amount, so it appears
                 // once per line. That box must have an amount child, since there is no null check
                 // here.
@@ -148,7 +148,7 @@ public class SambaLineBoxMediator : LineBoxMediator
             }
             if (have)
             {
-                sr.color = (Color)lData.getLineColorByLineNum(strWinLineDetail.SymbolID);
+                sr.color = lData.getLineColorByLineNum(strWinLineDetail.SymbolID);
                 if (strWinLineDetail.firstWinSymbolIndex[0] == xIndex && strWinLineDetail.firstWinSymbolIndex[1] == yIndex)
                 {
                     isFirstSymbol = true;
@@ -181,7 +181,7 @@ public class SambaLineBoxMediator : LineBoxMediator
             }
             if (have)
             {
-                sr.color = (Color)lData.getLineColorByLineNum(strWinLineDetail.SymbolID);
+                sr.color = lData.getLineColorByLineNum(strWinLineDetail.SymbolID);
                 if (amount != null)
                 {
                     amount.text = string.Format("{0:#,0}", strWinLineDetail.winLineAmount);
