@@ -23,7 +23,6 @@ public class ChickenFreeTimesTypeJMediato : FreeTimesTypeJMediator {
                 new Rect(0f, 0f, tex.width, tex.height), 
                 new Vector2(0.5f, 0.5f));
         tex = null;
-        tex = null;
         Listen(true);
         initObjData();
         objs.freeTimes = true;

@@ -26,8 +26,7 @@ public class ChickenLineGameLineBoxMediator : LineGameLineBoxMediator
     {
         // FindChild returns null when the child is missing, so every box prefab needs both an
         // "amount" and a "num" child.
-        Transform _amount = view.transform.FindChild("amount");
-        amount = _amount.GetComponent<TextMesh>();
+        amount = view.transform.FindChild("amount").GetComponent<TextMesh>();
 
         num = view.transform.FindChild("num").GetComponent<TextMesh>();
 

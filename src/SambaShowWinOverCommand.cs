@@ -29,7 +29,6 @@ public class SambaShowWinOverCommand : ShowWinOverCommand
 		dispatcher.AddListener (GamesEvent.GameEvents.CHANGE_TO_GAMBLE, changeScene);
 		dispatcher.AddListener (GamesEvent.GameEvents.SHOW_WIN_CREDIT_OVER, checkAllDone);
 		dispatcher.AddListener (GamesEvent.GameEvents.SHOW_WIN_LINE_OVER, checkAllDone);
-		UnityEngine.MonoBehaviour contextScript = contextView.GetComponent <GameBootstrap>();
 		isLoop = true;
 		Retain ();
 	}
@@ -39,7 +38,6 @@ public class SambaShowWinOverCommand : ShowWinOverCommand
 	/// </summary>
 	protected override void changeScene ()
 	{
-		UnityEngine.MonoBehaviour contextScript = contextView.GetComponent <GameBootstrap>();
 		isLoop = false;
 		dispatcher.RemoveListener (GamesEvent.GameEvents.CANCEL_SHOW_WIN, changeScene);
 		dispatcher.RemoveListener (GamesEvent.GameEvents.CHANGE_FREE, changeScene);

@@ -1,4 +1,3 @@
-using UnityEngine;
 using strange.extensions.command.impl;
 using strange.extensions.dispatcher.eventdispatcher.api;
 using GamesEvent;
@@ -9,9 +8,6 @@ using GamesEvent;
 /// </summary>
 public class ShowWinOverCommand : EventCommand
 {
-	[Inject(strange.extensions.context.api.ContextKeys.CONTEXT_VIEW)]
-	public GameObject contextView { get; set; }
-
 	/// <summary>
 	/// Whether the command waits for the win show to be over. Each wait starts and ends with neither
 	/// part over, as a pooled command waits again in later rounds.
