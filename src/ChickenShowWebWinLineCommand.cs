@@ -70,14 +70,14 @@ public class ChickenShowWebWinLineCommand : ShowWebWinLineCommand
 				} 
 				else 
 				{
-					if(winData.WinType==0)
+					if(winData.WinType==(int)GameWebSocketServer.WinTypes.LINE)
 					{
 						if(winData.SymbolID==0 && winData.SymbolCount==5)//single wild type
 						{
 							winData.winLineAmount = (winData.WinCredit *game.betList[game.betIndex]);
 						}else{
 							// Only SymbolID 0 with count 5 skips the selected free-game
-							// multiplier. A line whose WinType is not 0 keeps its earlier
+							// multiplier. A line whose WinType is not LINE keeps its earlier
 							// winLineAmount, which is still added below.
 							winData.winLineAmount = (winData.WinCredit *game.betList[game.betIndex] *rng.freeGameMultipliers[rng.freeGameMultiplierSelect]);
 						}
