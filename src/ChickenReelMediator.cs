@@ -59,8 +59,8 @@ public class ChickenReelMediator : ReelMediatorV4
             audios[0].loop = false;
             audios[0].volume = game.voiceLevel;
             audios[0].Play();
-            bool isP = false;
-            // isP holds only when reels 2 up to reelNum-1 all have haveC1. For example, reel 4
+            bool earlierReelsHaveC1 = false;
+            // This holds only when reels 2 up to reelNum-1 all have haveC1. For example, reel 4
             // needs reels 2 and 3, and reels below 3 skip the check.
             if (view.reelNum > 2)
             {
@@ -68,20 +68,20 @@ public class ChickenReelMediator : ReelMediatorV4
                 {
                     if (rng.haveC1[i])
                     {
-                        isP = true;
+                        earlierReelsHaveC1 = true;
                     }
                     else
                     {
-                        isP = false;
+                        earlierReelsHaveC1 = false;
                         break;
                     }
                 }
             }
             else
             {
-                isP = true;
+                earlierReelsHaveC1 = true;
             }
-            if (view.reelNum > 1 && view.reelNum < 5 && isP)
+            if (view.reelNum > 1 && view.reelNum < 5 && earlierReelsHaveC1)
             {
                 if (rng.haveC1[view.reelNum])
                 {
