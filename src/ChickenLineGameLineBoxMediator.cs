@@ -56,9 +56,9 @@ public class ChickenLineGameLineBoxMediator : LineGameLineBoxMediator
 
         // These are removed again here whatever scene they were added in, because Listen picks
         // them by the current scene.
-        dispatcher.RemoveListener(GamesEvent.GameEvents.TAKE_WIN, displayLine);
-        dispatcher.RemoveListener(GamesEvent.GameEvents.SPIN, displayLine);
-        dispatcher.RemoveListener(ReelEvent.ReelEvents.REEL_ADD_SYMBOL, displayLine);
+        dispatcher.RemoveListener(GamesEvent.GameEvents.TAKE_WIN, hideLine);
+        dispatcher.RemoveListener(GamesEvent.GameEvents.SPIN, hideLine);
+        dispatcher.RemoveListener(ReelEvent.ReelEvents.REEL_ADD_SYMBOL, hideLine);
     }
     //Linebox public fun(設置事件偵聽)
     protected override void Listen(bool IsListen)
@@ -68,25 +68,25 @@ public class ChickenLineGameLineBoxMediator : LineGameLineBoxMediator
         dispatcher.UpdateListener(IsListen, LineEvents.FLICKER_ALL_THE_TIME, goToFlickAllTheTime);
         dispatcher.UpdateListener(IsListen, LineEvents.FLICKER_ONE_TIME, goToFlickOneTime);
         dispatcher.UpdateListener(IsListen, LineEvents.FLICKER_THREE_TIME, goToFlickThreeTime);
-        dispatcher.UpdateListener(IsListen, GameEvents.CHECK_TAKE_WIN, displayLine);
+        dispatcher.UpdateListener(IsListen, GameEvents.CHECK_TAKE_WIN, hideLine);
         // Which event clears the box depends on currentScene at the moment Listen runs, so adding
         // and removing can take different branches.
         if (state.currentScene == GameScenes.BASE_GAME)
         {//base game中沒有滾輪事件，監聽領獎事件
-            dispatcher.UpdateListener(IsListen, GamesEvent.GameEvents.TAKE_WIN, displayLine);
+            dispatcher.UpdateListener(IsListen, GamesEvent.GameEvents.TAKE_WIN, hideLine);
         }
         else
         {//free game監聽滾輪添加symbol事件
-            dispatcher.UpdateListener(IsListen, ReelEvent.ReelEvents.REEL_ADD_SYMBOL, displayLine);
-            dispatcher.UpdateListener(IsListen, GamesEvent.GameEvents.SPIN, displayLine);
+            dispatcher.UpdateListener(IsListen, ReelEvent.ReelEvents.REEL_ADD_SYMBOL, hideLine);
+            dispatcher.UpdateListener(IsListen, GamesEvent.GameEvents.SPIN, hideLine);
 
         }
         // On removal, TAKE_WIN and SPIN come off in either scene, which covers a scene change
         // since registration.
         if (!IsListen)
         {//移除領獎事件和spin事件的監聽
-            dispatcher.UpdateListener(IsListen, GamesEvent.GameEvents.TAKE_WIN, displayLine);
-            dispatcher.UpdateListener(IsListen, GamesEvent.GameEvents.SPIN, displayLine);
+            dispatcher.UpdateListener(IsListen, GamesEvent.GameEvents.TAKE_WIN, hideLine);
+            dispatcher.UpdateListener(IsListen, GamesEvent.GameEvents.SPIN, hideLine);
         }
         dispatcher.UpdateListener(IsListen, GameEvents.LOCK, locked);
     }
@@ -99,9 +99,9 @@ public class ChickenLineGameLineBoxMediator : LineGameLineBoxMediator
         {
             if (lineIndex == strWinLineDetail.LineNo)
             {
-                // displayLine resets the flash state, so the values below must be set after it. It
+                // hideLine resets the flash state, so the values below must be set after it. It
                 // also empties the amount, which stays empty when the win is zero.
-                displayLine();
+                hideLine();
                 flickTimeLimit = 1;
                 flickTimes = 0;
                 sr.color = lData.getLineColorByLineNum(strWinLineDetail.LineNo);
@@ -127,7 +127,7 @@ public class ChickenLineGameLineBoxMediator : LineGameLineBoxMediator
         {
             if (lineIndex == strWinLineDetail.LineNo)
             {
-                displayLine();
+                hideLine();
                 // Same sequence as goToFlickOneTime, with a limit of three flashes.
                 flickTimeLimit = 3;
                 flickTimes = 0;
@@ -151,7 +151,7 @@ public class ChickenLineGameLineBoxMediator : LineGameLineBoxMediator
         {
             if (lineIndex == strWinLineDetail.LineNo)
             {
-                // There is no displayLine call here, so flickTimeLimit and isFirstSymbol keep
+                // There is no hideLine call here, so flickTimeLimit and isFirstSymbol keep
                 // their earlier values, and a zero amount leaves the previous text.
                 sr.color = lData.getLineColorByLineNum(strWinLineDetail.LineNo);
                 if (strWinLineDetail.winLineAmount > 0)
@@ -172,7 +172,7 @@ public class ChickenLineGameLineBoxMediator : LineGameLineBoxMediator
     /// <summary>
     /// Hides the box, stops its flash, sets flickTimeLimit to -1 and clears the amount text.
     /// </summary>
-    protected override void displayLine()
+    protected override void hideLine()
     {
         isFirstSymbol = false;
         view.GetComponent<Renderer>().enabled = false;

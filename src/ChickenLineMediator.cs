@@ -20,9 +20,9 @@ public class ChickenLineMediator : LineMediator
     /// </summary>
     protected override void goToFlickOneTime(IEvent eve)
     {
-        // Called before the match test, so every line goes through displayLine, not just the line
+        // Called before the match test, so every line goes through hideLine, not just the line
         // the event names.
-        displayLine();
+        hideLine();
         flickTimeLimit = 1;
         flickTimes = 0;
         ServerResponseWinLineDetail strWinLineDetail = eve.data as ServerResponseWinLineDetail;
@@ -45,7 +45,7 @@ public class ChickenLineMediator : LineMediator
 
     protected override void goToFlickThreeTime(IEvent eve)
     {
-        displayLine();
+        hideLine();
         flickTimeLimit = 3;
         flickTimes = 0;
         // isFirstSymbol starts false and turns true only on the matching line.

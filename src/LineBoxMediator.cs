@@ -70,8 +70,8 @@ public class LineBoxMediator : CommonMediator
         this.Listen(false);
 		// TAKE_WIN and SPIN are removed explicitly because Listen only subscribed one of them
 		// depending on the scene at register time.
-		dispatcher.RemoveListener(GamesEvent.GameEvents.TAKE_WIN, this.displayLine);	
-		dispatcher.RemoveListener(GamesEvent.GameEvents.SPIN, this.displayLine);	
+		dispatcher.RemoveListener(GamesEvent.GameEvents.TAKE_WIN, this.hideLine);	
+		dispatcher.RemoveListener(GamesEvent.GameEvents.SPIN, this.hideLine);	
 
     }
 
@@ -82,18 +82,18 @@ public class LineBoxMediator : CommonMediator
 		dispatcher.UpdateListener(IsListen, LineEvent.LineEvents.FLICKER_ALL_THE_TIME, this.goToFlickAllTheTime);
 		dispatcher.UpdateListener(IsListen, LineEvent.LineEvents.FLICKER_ONE_TIME, this.goToFlickOneTime);
 		dispatcher.UpdateListener(IsListen, LineEvent.LineEvents.FLICKER_THREE_TIME, this.goToFlickThreeTime);
-		dispatcher.UpdateListener(IsListen, GamesEvent.GameEvents.CHECK_TAKE_WIN, this.displayLine);	
+		dispatcher.UpdateListener(IsListen, GamesEvent.GameEvents.CHECK_TAKE_WIN, this.hideLine);	
 		// Base game clears boxes on TAKE_WIN; other scenes clear them on SPIN.
 		if(state.currentScene == GamesEvent.GameScenes.BASE_GAME){
-			dispatcher.UpdateListener(IsListen, GamesEvent.GameEvents.TAKE_WIN, this.displayLine);
+			dispatcher.UpdateListener(IsListen, GamesEvent.GameEvents.TAKE_WIN, this.hideLine);
 		}else{
-			dispatcher.UpdateListener(IsListen, GamesEvent.GameEvents.SPIN, this.displayLine);	
+			dispatcher.UpdateListener(IsListen, GamesEvent.GameEvents.SPIN, this.hideLine);	
 		}
 		// On unsubscribe both events are removed, since the scene may have changed since
 		// registration.
 		if(!IsListen){
-			dispatcher.UpdateListener(IsListen, GamesEvent.GameEvents.TAKE_WIN, this.displayLine);
-			dispatcher.UpdateListener(IsListen, GamesEvent.GameEvents.SPIN, this.displayLine);	
+			dispatcher.UpdateListener(IsListen, GamesEvent.GameEvents.TAKE_WIN, this.hideLine);
+			dispatcher.UpdateListener(IsListen, GamesEvent.GameEvents.SPIN, this.hideLine);	
 		}
 		dispatcher.UpdateListener(IsListen, GamesEvent.GameEvents.LOCK, this.locked);	
     }	
@@ -110,7 +110,7 @@ public class LineBoxMediator : CommonMediator
 				if (isFirstSymbol) {
 					dispatcher.Dispatch (LineEvent.LineEvents.FLICKER_THREE_TIME_DONE, view.name);
 				}
-				displayLine ();
+				hideLine ();
 			}
 		}
 	}
@@ -119,7 +119,7 @@ public class LineBoxMediator : CommonMediator
 	/// </summary>
 
 	protected virtual void goToFlickOneTime (IEvent eve) {
-		this.displayLine ();
+		this.hideLine ();
 		this.flickTimeLimit = 1;
 		this.flickTimes = 0;
 		this.isFirstSymbol = false;
@@ -153,7 +153,7 @@ public class LineBoxMediator : CommonMediator
 	/// 三次Flickline
 	/// </summary>
 	protected virtual void goToFlickThreeTime (IEvent eve) {
-		this.displayLine ();
+		this.hideLine ();
 		this.flickTimeLimit = 3;
 		this.flickTimes = 0;
 		this.isFirstSymbol = false;
@@ -205,7 +205,7 @@ public class LineBoxMediator : CommonMediator
 	/// <summary>
 	/// 清除線條
 	/// </summary>
-	protected virtual void displayLine()
+	protected virtual void hideLine()
 	{
 		// Sets the limit back to -1 so later FLICKER_ONCE callbacks do nothing until a new counted
 		// flicker starts.

@@ -41,11 +41,11 @@ public class LineGameLineBoxMediator : LineBoxMediator
 		animation = null;
 		sr = null;
 		this.Listen(false);
-		dispatcher.RemoveListener(GamesEvent.GameEvents.TAKE_WIN, this.displayLine);	
-		dispatcher.RemoveListener(GamesEvent.GameEvents.SPIN, this.displayLine);	
+		dispatcher.RemoveListener(GamesEvent.GameEvents.TAKE_WIN, this.hideLine);	
+		dispatcher.RemoveListener(GamesEvent.GameEvents.SPIN, this.hideLine);	
 		// This subclass also subscribes to REEL_ADD_SYMBOL outside the base game, so it is removed
 		// here too.
-		dispatcher.RemoveListener(ReelEvent.ReelEvents.REEL_ADD_SYMBOL, this.displayLine);	
+		dispatcher.RemoveListener(ReelEvent.ReelEvents.REEL_ADD_SYMBOL, this.hideLine);	
 
 	}
 
@@ -56,17 +56,17 @@ public class LineGameLineBoxMediator : LineBoxMediator
 		dispatcher.UpdateListener(IsListen, LineEvent.LineEvents.FLICKER_ALL_THE_TIME, this.goToFlickAllTheTime);
 		dispatcher.UpdateListener(IsListen, LineEvent.LineEvents.FLICKER_ONE_TIME, this.goToFlickOneTime);
 		dispatcher.UpdateListener(IsListen, LineEvent.LineEvents.FLICKER_THREE_TIME, this.goToFlickThreeTime);
-		dispatcher.UpdateListener(IsListen, GamesEvent.GameEvents.CHECK_TAKE_WIN, this.displayLine);	
+		dispatcher.UpdateListener(IsListen, GamesEvent.GameEvents.CHECK_TAKE_WIN, this.hideLine);	
 		if(state.currentScene == GamesEvent.GameScenes.BASE_GAME){
-			dispatcher.UpdateListener(IsListen, GamesEvent.GameEvents.TAKE_WIN, this.displayLine);
+			dispatcher.UpdateListener(IsListen, GamesEvent.GameEvents.TAKE_WIN, this.hideLine);
 		}else{
 			// Outside the base game, adding a reel symbol also clears the box.
-			dispatcher.UpdateListener(IsListen, ReelEvent.ReelEvents.REEL_ADD_SYMBOL, this.displayLine);			
-			dispatcher.UpdateListener(IsListen, GamesEvent.GameEvents.SPIN, this.displayLine);	
+			dispatcher.UpdateListener(IsListen, ReelEvent.ReelEvents.REEL_ADD_SYMBOL, this.hideLine);			
+			dispatcher.UpdateListener(IsListen, GamesEvent.GameEvents.SPIN, this.hideLine);	
 		}
 		if(!IsListen){
-			dispatcher.UpdateListener(IsListen, GamesEvent.GameEvents.TAKE_WIN, this.displayLine);
-			dispatcher.UpdateListener(IsListen, GamesEvent.GameEvents.SPIN, this.displayLine);	
+			dispatcher.UpdateListener(IsListen, GamesEvent.GameEvents.TAKE_WIN, this.hideLine);
+			dispatcher.UpdateListener(IsListen, GamesEvent.GameEvents.SPIN, this.hideLine);	
 		}
 		dispatcher.UpdateListener(IsListen, GamesEvent.GameEvents.LOCK, this.locked);	
 	}	
@@ -83,7 +83,7 @@ public class LineGameLineBoxMediator : LineBoxMediator
 		// including its current flicker.
 		if (winLineDetail.WinType == 1)
 		{
-			this.displayLine ();
+			this.hideLine ();
 			this.flickTimeLimit = 1;
 			this.flickTimes = 0;
 			this.isFirstSymbol = false;
@@ -123,7 +123,7 @@ public class LineGameLineBoxMediator : LineBoxMediator
 
 		if (winLineDetail.WinType == 1)
 		{
-			this.displayLine ();
+			this.hideLine ();
 			this.flickTimeLimit = 3;
 			this.flickTimes = 0;
 			this.isFirstSymbol = false;
@@ -185,7 +185,7 @@ public class LineGameLineBoxMediator : LineBoxMediator
 	/// <summary>
 	/// 清除線條
 	/// </summary>
-	protected override void displayLine()
+	protected override void hideLine()
 	{
 		this.isFirstSymbol = false;
 		sr.enabled = false;

@@ -86,8 +86,8 @@ public class LineMediator : CommonMediator
 		this.num = null;
         sr = null;
         this.Listen(false);
-		dispatcher.RemoveListener(GamesEvent.GameEvents.TAKE_WIN, this.displayLine);	
-		dispatcher.RemoveListener(GamesEvent.GameEvents.SPIN, this.displayLine);	
+		dispatcher.RemoveListener(GamesEvent.GameEvents.TAKE_WIN, this.hideLine);	
+		dispatcher.RemoveListener(GamesEvent.GameEvents.SPIN, this.hideLine);	
 
     }
 
@@ -99,17 +99,17 @@ public class LineMediator : CommonMediator
 		dispatcher.UpdateListener(IsListen, LineEvent.LineEvents.FLICKER_ALL_THE_TIME, this.goToFlickAllTheTime);
 		dispatcher.UpdateListener(IsListen, LineEvent.LineEvents.FLICKER_ONE_TIME, this.goToFlickOneTime);
 		dispatcher.UpdateListener(IsListen, LineEvent.LineEvents.FLICKER_THREE_TIME, this.goToFlickThreeTime);
-		dispatcher.UpdateListener(IsListen, GamesEvent.GameEvents.CHECK_TAKE_WIN, this.displayLine);	
-		dispatcher.UpdateListener(IsListen, ReelEvent.ReelEvents.REEL_ADD_SYMBOL, this.displayLine);	
+		dispatcher.UpdateListener(IsListen, GamesEvent.GameEvents.CHECK_TAKE_WIN, this.hideLine);	
+		dispatcher.UpdateListener(IsListen, ReelEvent.ReelEvents.REEL_ADD_SYMBOL, this.hideLine);	
 
 		if(state.currentScene == GamesEvent.GameScenes.BASE_GAME){
-			dispatcher.UpdateListener(IsListen, GamesEvent.GameEvents.TAKE_WIN, this.displayLine);
+			dispatcher.UpdateListener(IsListen, GamesEvent.GameEvents.TAKE_WIN, this.hideLine);
 		}else{
-			dispatcher.UpdateListener(IsListen, GamesEvent.GameEvents.SPIN, this.displayLine);	
+			dispatcher.UpdateListener(IsListen, GamesEvent.GameEvents.SPIN, this.hideLine);	
 		}
 		if(!IsListen){
-			dispatcher.UpdateListener(IsListen, GamesEvent.GameEvents.TAKE_WIN, this.displayLine);
-			dispatcher.UpdateListener(IsListen, GamesEvent.GameEvents.SPIN, this.displayLine);	
+			dispatcher.UpdateListener(IsListen, GamesEvent.GameEvents.TAKE_WIN, this.hideLine);
+			dispatcher.UpdateListener(IsListen, GamesEvent.GameEvents.SPIN, this.hideLine);	
 		}
 		dispatcher.UpdateListener(IsListen, GamesEvent.GameEvents.CHANGE_LINE, this.onShowLastLine);	
 		dispatcher.UpdateListener(IsListen, GamesEvent.GameEvents.SPIN, this.onHideLastLine);	
@@ -155,7 +155,7 @@ public class LineMediator : CommonMediator
 				if (isFirstSymbol) {
 					dispatcher.Dispatch (LineEvent.LineEvents.FLICKER_THREE_TIME_DONE, view.name);
 				}
-				displayLine ();
+				hideLine ();
 			}
 		}
 	}
@@ -165,7 +165,7 @@ public class LineMediator : CommonMediator
 	/// </summary>
 
 	protected virtual void goToFlickOneTime (IEvent eve) {
-		this.displayLine ();
+		this.hideLine ();
 		this.flickTimeLimit = 1;
 		this.flickTimes = 0;
 		ServerResponseWinLineDetail winLineDetail = eve.data as ServerResponseWinLineDetail;
@@ -188,7 +188,7 @@ public class LineMediator : CommonMediator
 	/// </summary>
 
 	protected virtual void goToFlickThreeTime (IEvent eve) {
-		this.displayLine ();
+		this.hideLine ();
 		this.flickTimeLimit = 3;
 		this.flickTimes = 0;
 		this.isFirstSymbol = false;
@@ -234,7 +234,7 @@ public class LineMediator : CommonMediator
 	/// <summary>
 	/// 關閉閃爍結束line顯示
 	/// </summary>
-	protected void displayLine()
+	protected void hideLine()
 	{
 		this.isFirstSymbol = false;
 		this.sr.enabled = false;

@@ -50,9 +50,9 @@ public class SambaLineBoxMediator : LineBoxMediator
 
         // These are removed again here whatever scene they were added in, because Listen picks
         // them by currentScene.
-        dispatcher.RemoveListener(GamesEvent.GameEvents.TAKE_WIN, displayLine);
-        dispatcher.RemoveListener(GamesEvent.GameEvents.SPIN, displayLine);
-        dispatcher.RemoveListener(ReelEvent.ReelEvents.REEL_ADD_SYMBOL, displayLine);
+        dispatcher.RemoveListener(GamesEvent.GameEvents.TAKE_WIN, hideLine);
+        dispatcher.RemoveListener(GamesEvent.GameEvents.SPIN, hideLine);
+        dispatcher.RemoveListener(ReelEvent.ReelEvents.REEL_ADD_SYMBOL, hideLine);
     }
     protected override void Listen(bool IsListen)
     {
@@ -61,23 +61,23 @@ public class SambaLineBoxMediator : LineBoxMediator
         dispatcher.UpdateListener(IsListen, LineEvents.FLICKER_ALL_THE_TIME, goToFlickAllTheTime);
         dispatcher.UpdateListener(IsListen, LineEvents.FLICKER_ONE_TIME, goToFlickOneTime);
         dispatcher.UpdateListener(IsListen, LineEvents.FLICKER_THREE_TIME, goToFlickThreeTime);
-        dispatcher.UpdateListener(IsListen, GameEvents.CHECK_TAKE_WIN, displayLine);
+        dispatcher.UpdateListener(IsListen, GameEvents.CHECK_TAKE_WIN, hideLine);
         if (state.currentScene == GameScenes.BASE_GAME)
         {
-            dispatcher.UpdateListener(IsListen, GamesEvent.GameEvents.TAKE_WIN, displayLine);
+            dispatcher.UpdateListener(IsListen, GamesEvent.GameEvents.TAKE_WIN, hideLine);
         }
         else
         {
-            dispatcher.UpdateListener(IsListen, ReelEvent.ReelEvents.REEL_ADD_SYMBOL, displayLine);
-            dispatcher.UpdateListener(IsListen, GamesEvent.GameEvents.SPIN, displayLine);
+            dispatcher.UpdateListener(IsListen, ReelEvent.ReelEvents.REEL_ADD_SYMBOL, hideLine);
+            dispatcher.UpdateListener(IsListen, GamesEvent.GameEvents.SPIN, hideLine);
 
         }
         // On removal, TAKE_WIN and SPIN come off in either scene, which covers a scene change
         // since registration.
         if (!IsListen)
         {
-            dispatcher.UpdateListener(IsListen, GamesEvent.GameEvents.TAKE_WIN, displayLine);
-            dispatcher.UpdateListener(IsListen, GamesEvent.GameEvents.SPIN, displayLine);
+            dispatcher.UpdateListener(IsListen, GamesEvent.GameEvents.TAKE_WIN, hideLine);
+            dispatcher.UpdateListener(IsListen, GamesEvent.GameEvents.SPIN, hideLine);
         }
         dispatcher.UpdateListener(IsListen, GameEvents.LOCK, locked);
     }
@@ -93,7 +93,7 @@ public class SambaLineBoxMediator : LineBoxMediator
         {
             // Every box resets first, so only boxes on the current winning line stay lit after
             // this event.
-            displayLine();
+            hideLine();
             flickTimeLimit = 1;
             flickTimes = 0;
             isFirstSymbol = false;
@@ -133,7 +133,7 @@ public class SambaLineBoxMediator : LineBoxMediator
         bool have = false;
         if (strWinLineDetail.WinType == (int)WinTypes.LINE)
         {
-            displayLine();
+            hideLine();
             // Same sequence as goToFlickOneTime, with a limit of three flashes.
             flickTimeLimit = 3;
             flickTimes = 0;
@@ -198,7 +198,7 @@ public class SambaLineBoxMediator : LineBoxMediator
     /// Hides the box, stops its flash and clears any amount text; boxes without an amount child
     /// skip the clear.
     /// </summary>
-    protected override void displayLine()
+    protected override void hideLine()
     {
         isFirstSymbol = false;
         view.GetComponent<Renderer>().enabled = false;
