@@ -94,22 +94,22 @@ public class ChickenLineGameLineBoxMediator : LineGameLineBoxMediator
 
     protected override void goToFlickOneTime(IEvent eve)
     {
-        ServerResponseWinLineDetail strWinLineDetail = eve.data as ServerResponseWinLineDetail;
-        if (strWinLineDetail.WinType == (int)WinTypes.LINE)
+        ServerResponseWinLineDetail winLineDetail = eve.data as ServerResponseWinLineDetail;
+        if (winLineDetail.WinType == (int)WinTypes.LINE)
         {
-            if (lineIndex == strWinLineDetail.LineNo)
+            if (lineIndex == winLineDetail.LineNo)
             {
                 // hideLine resets the flash state, so the values below must be set after it. It
                 // also empties the amount, which stays empty when the win is zero.
                 hideLine();
                 flickTimeLimit = 1;
                 flickTimes = 0;
-                sr.color = lData.getLineColorByLineNum(strWinLineDetail.LineNo);
+                sr.color = lData.getLineColorByLineNum(winLineDetail.LineNo);
                 isFirstSymbol = true;
-                if (strWinLineDetail.winLineAmount > 0)
+                if (winLineDetail.winLineAmount > 0)
                 {
                     // Group-separated whole number, e.g. 1234567 shows as "1,234,567".
-                    amount.text = string.Format("{0:#,0}", strWinLineDetail.winLineAmount);
+                    amount.text = string.Format("{0:#,0}", winLineDetail.winLineAmount);
                 }
 
                 view.GetComponent<Renderer>().enabled = true;
@@ -122,20 +122,20 @@ public class ChickenLineGameLineBoxMediator : LineGameLineBoxMediator
     //three flash
     protected override void goToFlickThreeTime(IEvent eve)
     {
-        ServerResponseWinLineDetail strWinLineDetail = eve.data as ServerResponseWinLineDetail;
-        if (strWinLineDetail.WinType == (int)WinTypes.LINE)
+        ServerResponseWinLineDetail winLineDetail = eve.data as ServerResponseWinLineDetail;
+        if (winLineDetail.WinType == (int)WinTypes.LINE)
         {
-            if (lineIndex == strWinLineDetail.LineNo)
+            if (lineIndex == winLineDetail.LineNo)
             {
                 hideLine();
                 // Same sequence as goToFlickOneTime, with a limit of three flashes.
                 flickTimeLimit = 3;
                 flickTimes = 0;
-                sr.color = lData.getLineColorByLineNum(strWinLineDetail.LineNo);
+                sr.color = lData.getLineColorByLineNum(winLineDetail.LineNo);
                 isFirstSymbol = true;
-                if (strWinLineDetail.winLineAmount > 0)
+                if (winLineDetail.winLineAmount > 0)
                 {
-                    amount.text = string.Format("{0:#,0}", strWinLineDetail.winLineAmount);
+                    amount.text = string.Format("{0:#,0}", winLineDetail.winLineAmount);
                 }
                 view.GetComponent<Renderer>().enabled = true;
                 animation[animationName].time = 0;
@@ -146,17 +146,17 @@ public class ChickenLineGameLineBoxMediator : LineGameLineBoxMediator
     //incessant flash
     protected override void goToFlickAllTheTime(IEvent eve)
     {
-        ServerResponseWinLineDetail strWinLineDetail = eve.data as ServerResponseWinLineDetail;
-        if (strWinLineDetail.WinType == (int)WinTypes.LINE)
+        ServerResponseWinLineDetail winLineDetail = eve.data as ServerResponseWinLineDetail;
+        if (winLineDetail.WinType == (int)WinTypes.LINE)
         {
-            if (lineIndex == strWinLineDetail.LineNo)
+            if (lineIndex == winLineDetail.LineNo)
             {
                 // There is no hideLine call here, so flickTimeLimit and isFirstSymbol keep
                 // their earlier values, and a zero amount leaves the previous text.
-                sr.color = lData.getLineColorByLineNum(strWinLineDetail.LineNo);
-                if (strWinLineDetail.winLineAmount > 0)
+                sr.color = lData.getLineColorByLineNum(winLineDetail.LineNo);
+                if (winLineDetail.winLineAmount > 0)
                 {
-                    amount.text = string.Format("{0:#,0}", strWinLineDetail.winLineAmount);
+                    amount.text = string.Format("{0:#,0}", winLineDetail.winLineAmount);
                 }
 
                 view.GetComponent<Renderer>().enabled = true;

@@ -25,15 +25,15 @@ public class ChickenLineMediator : LineMediator
         hideLine();
         flickTimeLimit = 1;
         flickTimes = 0;
-        ServerResponseWinLineDetail strWinLineDetail = eve.data as ServerResponseWinLineDetail;
-        if (strWinLineDetail.WinType != (int)WinTypes.LINE)
+        ServerResponseWinLineDetail winLineDetail = eve.data as ServerResponseWinLineDetail;
+        if (winLineDetail.WinType != (int)WinTypes.LINE)
         {
-            if (lineIndex == strWinLineDetail.LineNo)
+            if (lineIndex == winLineDetail.LineNo)
             {
-                amount.text = string.Format("{0:#,0}", strWinLineDetail.winLineAmount);
+                amount.text = string.Format("{0:#,0}", winLineDetail.winLineAmount);
                 // The sprite is picked by symbol count, e.g. a three-symbol win uses lines[2].
                 // SymbolCount must run from 1 to lines.Length.
-                sr.sprite = lines[strWinLineDetail.SymbolCount - 1];
+                sr.sprite = lines[winLineDetail.SymbolCount - 1];
                 isFirstSymbol = true;
                 view.GetComponent<Renderer>().enabled = true;
                 animation[ "54FlickerLine"].time = 0;
@@ -50,13 +50,13 @@ public class ChickenLineMediator : LineMediator
         flickTimes = 0;
         // isFirstSymbol starts false and turns true only on the matching line.
         isFirstSymbol = false;
-        ServerResponseWinLineDetail strWinLineDetail = eve.data as ServerResponseWinLineDetail;
-        if (strWinLineDetail.WinType != (int)WinTypes.LINE)
+        ServerResponseWinLineDetail winLineDetail = eve.data as ServerResponseWinLineDetail;
+        if (winLineDetail.WinType != (int)WinTypes.LINE)
         {
-            if (lineIndex == strWinLineDetail.LineNo)
+            if (lineIndex == winLineDetail.LineNo)
             {
-                amount.text = string.Format("{0:#,0}", strWinLineDetail.winLineAmount);
-                sr.sprite = lines[strWinLineDetail.SymbolCount - 1];
+                amount.text = string.Format("{0:#,0}", winLineDetail.winLineAmount);
+                sr.sprite = lines[winLineDetail.SymbolCount - 1];
                 isFirstSymbol = true;
                 view.GetComponent<Renderer>().enabled = true;
                 animation["54FlickerLine"].time = 0;
@@ -71,13 +71,13 @@ public class ChickenLineMediator : LineMediator
     /// </summary>
     protected override void goToFlickAllTheTime(IEvent eve)
     {
-        ServerResponseWinLineDetail strWinLineDetail = eve.data as ServerResponseWinLineDetail;
-        if (strWinLineDetail.WinType != (int)WinTypes.LINE)
+        ServerResponseWinLineDetail winLineDetail = eve.data as ServerResponseWinLineDetail;
+        if (winLineDetail.WinType != (int)WinTypes.LINE)
         {//one of scatter wild 
-            if (lineIndex == strWinLineDetail.LineNo)
+            if (lineIndex == winLineDetail.LineNo)
             {
-                amount.text = string.Format("{0:#,0}", strWinLineDetail.winLineAmount);
-                sr.sprite = lines[strWinLineDetail.SymbolCount - 1];
+                amount.text = string.Format("{0:#,0}", winLineDetail.winLineAmount);
+                sr.sprite = lines[winLineDetail.SymbolCount - 1];
                 view.GetComponent<Renderer>().enabled = true;
                 animation["54FlickerLine"].time = 0;
                 animation.Play("54FlickerLine");

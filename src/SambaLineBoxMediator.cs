@@ -87,9 +87,9 @@ public class SambaLineBoxMediator : LineBoxMediator
     /// </summary>
     protected override void goToFlickOneTime(IEvent eve)
     {
-        ServerResponseWinLineDetail strWinLineDetail = eve.data as ServerResponseWinLineDetail;
+        ServerResponseWinLineDetail winLineDetail = eve.data as ServerResponseWinLineDetail;
         bool have = false;
-        if (strWinLineDetail.WinType == (int)WinTypes.LINE)
+        if (winLineDetail.WinType == (int)WinTypes.LINE)
         {
             // Every box resets first, so only boxes on the current winning line stay lit after
             // this event.
@@ -98,9 +98,9 @@ public class SambaLineBoxMediator : LineBoxMediator
             flickTimes = 0;
             isFirstSymbol = false;
             // Position holds an [x, y] pair for each symbol on the winning line.
-            for (byte j = 0; j < strWinLineDetail.Position.Count; j++)
+            for (byte j = 0; j < winLineDetail.Position.Count; j++)
             {
-                if (strWinLineDetail.Position[j][0] == xIndex && strWinLineDetail.Position[j][1] == yIndex)//中奖线上的位置
+                if (winLineDetail.Position[j][0] == xIndex && winLineDetail.Position[j][1] == yIndex)//中奖线上的位置
                 {
                     have = true;
                     break;
@@ -108,14 +108,14 @@ public class SambaLineBoxMediator : LineBoxMediator
             }
             if (have)
             {
-                sr.color = lData.getLineColorByLineNum(strWinLineDetail.SymbolID);
+                sr.color = lData.getLineColorByLineNum(winLineDetail.SymbolID);
                 // Only the box of the line's first winning symbol shows the amount, so it appears
                 // once per line. That box must have an amount child, since there is no null check
                 // here.
-                if (strWinLineDetail.firstWinSymbolIndex[0] == xIndex && strWinLineDetail.firstWinSymbolIndex[1] == yIndex)
+                if (winLineDetail.firstWinSymbolIndex[0] == xIndex && winLineDetail.firstWinSymbolIndex[1] == yIndex)
                 {
                     isFirstSymbol = true;
-                    amount.text = string.Format("{0:#,0}", strWinLineDetail.winLineAmount);//显示中奖金额
+                    amount.text = string.Format("{0:#,0}", winLineDetail.winLineAmount);//显示中奖金额
                 }
 
                 view.GetComponent<Renderer>().enabled = true;
@@ -129,18 +129,18 @@ public class SambaLineBoxMediator : LineBoxMediator
     /// </summary>
     protected override void goToFlickThreeTime(IEvent eve)
     {
-        ServerResponseWinLineDetail strWinLineDetail = eve.data as ServerResponseWinLineDetail;
+        ServerResponseWinLineDetail winLineDetail = eve.data as ServerResponseWinLineDetail;
         bool have = false;
-        if (strWinLineDetail.WinType == (int)WinTypes.LINE)
+        if (winLineDetail.WinType == (int)WinTypes.LINE)
         {
             hideLine();
             // Same sequence as goToFlickOneTime, with a limit of three flashes.
             flickTimeLimit = 3;
             flickTimes = 0;
             isFirstSymbol = false;
-            for (byte j = 0; j < strWinLineDetail.Position.Count; j++)
+            for (byte j = 0; j < winLineDetail.Position.Count; j++)
             {
-                if (strWinLineDetail.Position[j][0] == xIndex && strWinLineDetail.Position[j][1] == yIndex)
+                if (winLineDetail.Position[j][0] == xIndex && winLineDetail.Position[j][1] == yIndex)
                 {
                     have = true;
                     break;
@@ -148,11 +148,11 @@ public class SambaLineBoxMediator : LineBoxMediator
             }
             if (have)
             {
-                sr.color = lData.getLineColorByLineNum(strWinLineDetail.SymbolID);
-                if (strWinLineDetail.firstWinSymbolIndex[0] == xIndex && strWinLineDetail.firstWinSymbolIndex[1] == yIndex)
+                sr.color = lData.getLineColorByLineNum(winLineDetail.SymbolID);
+                if (winLineDetail.firstWinSymbolIndex[0] == xIndex && winLineDetail.firstWinSymbolIndex[1] == yIndex)
                 {
                     isFirstSymbol = true;
-                    amount.text = string.Format("{0:#,0}", strWinLineDetail.winLineAmount);
+                    amount.text = string.Format("{0:#,0}", winLineDetail.winLineAmount);
                 }
                 view.GetComponent<Renderer>().enabled = true;
                 animation[animationName].time = 0;
@@ -165,15 +165,15 @@ public class SambaLineBoxMediator : LineBoxMediator
     /// </summary>
     protected override void goToFlickAllTheTime(IEvent eve)
     {
-        ServerResponseWinLineDetail strWinLineDetail = eve.data as ServerResponseWinLineDetail;
+        ServerResponseWinLineDetail winLineDetail = eve.data as ServerResponseWinLineDetail;
         bool have = false;
-        if (strWinLineDetail.WinType == (int)WinTypes.LINE)
+        if (winLineDetail.WinType == (int)WinTypes.LINE)
         {
             // There is no reset here, so boxes lit by earlier events stay visible, and every
             // matching box with an amount child shows the amount.
-            for (byte j = 0; j < strWinLineDetail.Position.Count; j++)
+            for (byte j = 0; j < winLineDetail.Position.Count; j++)
             {
-                if (strWinLineDetail.Position[j][0] == xIndex && strWinLineDetail.Position[j][1] == yIndex)
+                if (winLineDetail.Position[j][0] == xIndex && winLineDetail.Position[j][1] == yIndex)
                 {
                     have = true;
                     break;
@@ -181,10 +181,10 @@ public class SambaLineBoxMediator : LineBoxMediator
             }
             if (have)
             {
-                sr.color = lData.getLineColorByLineNum(strWinLineDetail.SymbolID);
+                sr.color = lData.getLineColorByLineNum(winLineDetail.SymbolID);
                 if (amount != null)
                 {
-                    amount.text = string.Format("{0:#,0}", strWinLineDetail.winLineAmount);
+                    amount.text = string.Format("{0:#,0}", winLineDetail.winLineAmount);
                 }
 
                 view.GetComponent<Renderer>().enabled = true;
