@@ -31,17 +31,17 @@ public class ChickenShowWebWinLineCommand : ShowWebWinLineCommand
 				//show wild
 				for(byte i=0;i<winData.Position.Count;i++)
 				{
-					uint[] use;
+					uint[] stripData;
 					if(state.currentScene==GamesEvent.GameScenes.BASE_GAME)
 					{
-						use =strips.getBaseGameStripByReelNum(winData.Position[i][0]);
+						stripData =strips.getBaseGameStripByReelNum(winData.Position[i][0]);
 					}else{
-						use = strips.getFreeGameStripByReelNum(winData.Position[i][0]);
+						stripData = strips.getFreeGameStripByReelNum(winData.Position[i][0]);
 					}
 
 					// The cell shown is the strip value at (reel stop + row), wrapped by the strip
 					// length. For example, stop 30, row 2 and length 31 give index 1.
-					nowColumnSymbolID =use[(rng.baseGameRNG[winData.Position[i][0]]+winData.Position[i][1])%use.Length];
+					nowColumnSymbolID =stripData[(rng.baseGameRNG[winData.Position[i][0]]+winData.Position[i][1])%stripData.Length];
 
 					// Strip values 0 and 1 both mark the cell in allWildPosition and set
 					// topSymbolID to 0.

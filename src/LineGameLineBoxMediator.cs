@@ -19,9 +19,9 @@ public class LineGameLineBoxMediator : LineBoxMediator
 	{
 		// A child named "amount" marks a box that shows win amounts and uses the 54FlickLineBox
 		// clip.
-		Transform tmp = view.transform.FindChild ("amount");
-		if (tmp != null) {
-			this.amount = tmp.GetComponent<TextMesh> ();
+		Transform _amount = view.transform.FindChild ("amount");
+		if (_amount != null) {
+			this.amount = _amount.GetComponent<TextMesh> ();
 			flickLineName = "54FlickLineBox";
 		}
 		xIndex = int.Parse(view.name.Substring(4,1));  
